@@ -1,0 +1,35 @@
+using UnityEngine;
+public class LinesCountManager : MonoBehaviour
+{
+    public static LinesCountManager Instance;
+    public UILabel labelLinesCount;
+    void Awake() { Instance = this; }
+    void Start()
+    {
+        SetLinesCountContent();
+    }
+    void OnLevelUp(int level)
+    {
+        SetLinesCountContent();
+    }
+
+    void SetLinesCountContent()
+    {
+        int lines = World.player.get_last_bet_lines();
+
+
+        int max_lines = GameData.max_lines(1);
+        if (labelLinesCount != null) labelLinesCount.text = lines.ToString();
+    }
+
+    public void on_button_lines()
+    {
+        int lines = World.player.get_last_bet_lines();
+        lines++;
+        // Lines go back to 1 after the level-1 maximum, whatever the player's level.
+        if (lines > GameData.max_lines(1))
+            lines = 1;
+        World.player.set_last_bet_lines(lines);
+        SetLinesCountContent();
+    }
+}
