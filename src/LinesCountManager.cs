@@ -7,6 +7,11 @@ public class LinesCountManager : MonoBehaviour
     void Start()
     {
         SetLinesCountContent();
+        Player.onLevelUpdated += OnLevelUp;
+    }
+    void OnDestroy()
+    {
+        Player.onLevelUpdated -= OnLevelUp;
     }
     void OnLevelUp(int level)
     {

@@ -447,9 +447,9 @@ public class SpinCounter
 
     public static bool CheckPromo()
     {
-        // Returns true when the promo folder holds at least one file with the promo extension.
-        // Directory.GetFiles throws if the folder does not exist.
-        return Directory.GetFiles(PromoController.FullPath).Where(x => x.EndsWith(PromoController.Extension)).ToArray().Length > 0;
+        // Returns true when the promo folder holds at least one file with the promo extension; a
+        // missing folder means no promo.
+        return Directory.Exists(PromoController.FullPath) && Directory.GetFiles(PromoController.FullPath).Where(x => x.EndsWith(PromoController.Extension)).ToArray().Length > 0;
     }
 }
 public class SpinResult

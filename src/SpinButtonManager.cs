@@ -24,6 +24,7 @@ public class SpinButtonManager : MonoBehaviour {
 		UISpinButton.OnAutoSpinModeEvent += OnAutoSpinModeChanged;
 		UISlotController.OnSpinEvent += OnSpinEvent;
 		UISlotController.OnStopEvent += OnStopEvent;
+		Player.onFreeSpinCountChanged += OnFreeSpin;
 	}
 
 	void OnAutoSpinModeChanged(bool _autoSpin)
@@ -144,5 +145,6 @@ public class SpinButtonManager : MonoBehaviour {
 		
 		UISlotController.OnSpinEvent -= OnSpinEvent;
 		UISlotController.OnStopEvent -= OnStopEvent;
+		Player.onFreeSpinCountChanged -= OnFreeSpin;
 	}
 }

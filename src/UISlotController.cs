@@ -435,8 +435,8 @@ public class UISlotController : MonoBehaviour
             // + 35 = 235; the pool is then set to 0.
             int won_coins = (int)Mathf.RoundToInt(World.player.get_last_bet_lines() * World.player.get_last_bet() * 10 + World.player.get_tiny_jackpot_add());
             World.player.set_tiny_jackpot_add(0); 
-            // Called without a null check, so it throws if nobody is subscribed.
-            OnInitTinyJackpotEvent();
+            if (OnInitTinyJackpotEvent != null)
+                OnInitTinyJackpotEvent();
             WindowManager.add_window_to_show_list(EGameWindow.wnd_bonus_by_timer, new object[] { won_coins, "TINY\nJACKPOT", "you have received\na tiny jackpot", "mark_scatter", false, true });
             return won_coins;
         }
@@ -448,7 +448,8 @@ public class UISlotController : MonoBehaviour
         {
             int won_coins = (int)Mathf.RoundToInt(World.player.get_last_bet_lines() * World.player.get_last_bet() * 100 + World.player.get_huge_jackpot_add());
             World.player.set_huge_jackpot_add(0);
-            OnInitHugeJackpotEvent();
+            if (OnInitHugeJackpotEvent != null)
+                OnInitHugeJackpotEvent();
             WindowManager.add_window_to_show_list(EGameWindow.wnd_bonus_by_timer, new object[] { won_coins , "HUGE\nJACKPOT", "you have received\na huge jackpot", "mark_scatter_02", false, true });
             return won_coins;
         }
@@ -481,12 +482,14 @@ public class UISlotController : MonoBehaviour
                 case 8:
                     won_coins = (int)Mathf.RoundToInt(World.player.get_last_bet_lines() * World.player.get_last_bet() * 500 + World.player.get_tiny_jackpot_add());
                     World.player.set_tiny_jackpot_add(0);
-                    OnInitTinyJackpotEvent();
+                    if (OnInitTinyJackpotEvent != null)
+                        OnInitTinyJackpotEvent();
                     break;
                 default:
                     won_coins = (int)Mathf.RoundToInt(World.player.get_last_bet_lines() * World.player.get_last_bet() * 1000 + World.player.get_huge_jackpot_add());
                     World.player.set_huge_jackpot_add(0);
-                    OnInitHugeJackpotEvent();
+                    if (OnInitHugeJackpotEvent != null)
+                        OnInitHugeJackpotEvent();
                     break;
             }
             if (jackpot_count >= 8)
@@ -506,6 +509,7 @@ public class UISlotController : MonoBehaviour
         {
             int won_coins = (int)Mathf.RoundToInt(World.player.get_last_bet_lines() * World.player.get_last_bet() * 10000 + World.player.get_huge_jackpot_add());
             World.player.set_huge_jackpot_add(0);
+            if (OnInitHugeJackpotEvent != null)
                 OnInitHugeJackpotEvent();
                 WindowManager.add_window_to_show_list(EGameWindow.wnd_bonus_by_timer, new object[] { won_coins, "JACKPOT", "you have received\na jackpot", "mark_big_wild", false, true });
             // The window shows the full amount, but 400 times the stake is taken off the amount

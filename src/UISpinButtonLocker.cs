@@ -25,6 +25,7 @@ public class UISpinButtonLocker : MonoBehaviour
 		UISlotController.OnStopEvent		+= Unlock;
 		UISlotController.OnSpinCancelEvent 	+= Unlock;
         UISpinButton.OnAutoSpinModeEvent    += OnAutoSpin;
+        Player.onFreeSpinCountChanged       += OnFreeSpin;
 
 		if (_collider == null)
 		{
@@ -39,10 +40,6 @@ public class UISpinButtonLocker : MonoBehaviour
         }
     }
 
-    /// <summary>
-    /// This is not subscribed in the code shown, so is_locked_free_spins only changes if something
-    /// else calls it.
-    /// </summary>
     void OnFreeSpin(int count)
     {
         bool locked = (count > 0);
@@ -102,6 +99,7 @@ public class UISpinButtonLocker : MonoBehaviour
 		UISlotController.OnStopEvent		-= Unlock;
 		UISlotController.OnSpinCancelEvent 	-= Unlock;
         UISpinButton.OnAutoSpinModeEvent    -= OnAutoSpin;
+        Player.onFreeSpinCountChanged       -= OnFreeSpin;
 
     }
 }

@@ -1,0 +1,11 @@
+public enum EExtraMarkType
+{
+	empty,
+	mark,
+	wild,
+	scatter,
+	bonus,
+	jackpot,
+	jackpottiny,
+	jackpothuge
+}

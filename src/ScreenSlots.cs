@@ -1,0 +1,33 @@
+using System;
+using UnityEngine;
+
+/// <summary>
+/// The slot screen's root: locks and unlocks its controls and opens the start-game wheel.
+/// </summary>
+public class ScreenSlots : MonoBehaviour
+{
+	private static ScreenSlots instance = null;
+
+	void Awake()
+	{
+		instance = this;
+	}
+
+	void Start()
+	{
+		if (World.player.get_next_wheel_time() <= DateTime.Now)
+			Wheel.instance.openWheel(true);
+	}
+
+	public static void LockAllButtons()
+	{
+		foreach (UISpinButtonLocker locker in instance.GetComponentsInChildren<UISpinButtonLocker>(true))
+			locker.Lock();
+	}
+
+	public static void UnlockAllButtons()
+	{
+		foreach (UISpinButtonLocker locker in instance.GetComponentsInChildren<UISpinButtonLocker>(true))
+			locker.Unlock();
+	}
+}
