@@ -30,7 +30,8 @@ public static class Program
 
 	/// <summary>
 	/// Builds the screen under an inactive root, fills the fields as the scene would, then activates
-	/// it so every Awake runs with its references set. Returns the screen's root.
+	/// it so every Awake runs with its references set, and runs the first frame (every Start).
+	/// Returns the screen's root.
 	/// </summary>
 	public static GameObject BuildScene()
 	{
@@ -99,7 +100,6 @@ public static class Program
 		// The language popup.
 		GameObject language = Child("language", root);
 		UIPopupList popup = language.AddComponent<UIPopupList>();
-		popup.items = new List<string>(Localization.knownLanguages);
 		LanguageSelection selection = language.AddComponent<LanguageSelection>();
 		EventDelegate.Add(popup.onChange, selection.OnSelection);
 
@@ -158,6 +158,7 @@ public static class Program
 
 		Engine.OnShow += output => Show(output, controller);
 		root.SetActive(true);
+		Engine.Frame();
 		return root;
 	}
 

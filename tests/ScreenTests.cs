@@ -17,6 +17,12 @@ public class ScreenTests : IDisposable
 	/// <summary>What the engine logs; an exception thrown inside a script is logged there and must not be.</summary>
 	static readonly StringWriter log = new StringWriter();
 
+	/// <summary>Keeps the first, static load of World.player away from a real player's save.</summary>
+	static ScreenTests()
+	{
+		Application.persistentDataPath = Path.Combine(Path.GetTempPath(), "slot-tests");
+	}
+
 	Player player { get { return World.player; } }
 
 	/// <summary>A first start in a new data folder; the start-game wheel is put off unless asked.</summary>
@@ -32,7 +38,6 @@ public class ScreenTests : IDisposable
 		UnityEngine.Random.InitState(7);
 		UISpinButton.AutoMode = false;
 		Program.BuildScene();
-		Engine.Frame();
 	}
 
 	static string Do(params string[] commands)
@@ -110,6 +115,7 @@ public class ScreenTests : IDisposable
 		Do("click btn_spin", "wait 6");
 		Assert.Equal(coins - 5 + 5 * Ration(Cherry, 2), player.get_monets(), 3);
 		Assert.Single(UISlotController.instance.m_lines_manager.GetComponentsInChildren<UISprite>());
+		Assert.NotEmpty(UISlotController.instance.GetComponentsInChildren<TweenMark>());
 	}
 
 	[Fact]
@@ -125,13 +131,29 @@ public class ScreenTests : IDisposable
 	}
 
 	[Fact]
-	public void Mixed_bars_pay_any_bar_and_ordered_colours_pay_the_arranged_table()
+	public void Three_wilds_pay_the_wild_table_once_or_ten_times()
+	{
+		Start();
+		Reels(Wild, Wild, Wild);
+		float coins = player.get_monets();
+		Do("click btn_spin", "wait 8");
+		float won = player.get_monets() - coins + 5;
+		Assert.Contains(won, new[] { 5 * Ration(Wild, 2), 5 * Ration(Wild, 2) * 10 });
+	}
+
+	[Fact]
+	public void Mixed_marks_of_one_group_or_colour_pay_any_and_ordered_colours_pay_the_arranged_table()
 	{
 		Start();
 		Reels(Bar2, Bar1, Bar3);
 		float coins = player.get_monets();
 		Do("click btn_spin", "wait 6");
 		Assert.Equal(coins - 5 + 5 * Model().anybar, player.get_monets(), 3);
+
+		Reels(Cherry, Bar1, Seven1);
+		coins = player.get_monets();
+		Do("click btn_spin", "wait 6");
+		Assert.Equal(coins - 5 + 5 * Model().anycolor1, player.get_monets(), 3);
 
 		Reels(Seven1, Seven2, Seven3);
 		coins = player.get_monets();

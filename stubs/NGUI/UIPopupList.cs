@@ -6,7 +6,6 @@ public class UIPopupList : MonoBehaviour
 {
 	public static UIPopupList current;
 
-	public List<string> items = new List<string>();
 	public List<EventDelegate> onChange = new List<EventDelegate>();
 
 	string mValue;

@@ -13,14 +13,12 @@ public abstract class UITweener : MonoBehaviour
 	public Style style;
 	public AnimationCurve animationCurve = new AnimationCurve(new Keyframe(0f, 0f), new Keyframe(1f, 1f));
 	public float duration = 1f;
-	public float delay;
 	public float tweenFactor;
 	public GameObject eventReceiver;
 	public string callWhenFinished;
 	public List<EventDelegate> onFinished = new List<EventDelegate>();
 
 	float mDirection = 1f;
-	float mWaited;
 
 	public void SetOnFinished(EventDelegate.Callback del)
 	{
@@ -34,7 +32,6 @@ public abstract class UITweener : MonoBehaviour
 		if (comp == null) comp = go.AddComponent<T>();
 		comp.tweenFactor = 0f;
 		comp.mDirection = 1f;
-		comp.mWaited = 0f;
 		comp.style = Style.Once;
 		comp.duration = duration;
 		comp.enabled = true;
@@ -48,11 +45,6 @@ public abstract class UITweener : MonoBehaviour
 
 	void Update()
 	{
-		if (mWaited < delay)
-		{
-			mWaited += Time.deltaTime;
-			return;
-		}
 		tweenFactor += (duration > 0f ? Time.deltaTime / duration : 1f) * mDirection;
 
 		if (style == Style.Loop && tweenFactor > 1f)

@@ -49,12 +49,9 @@ public class UISprite : UIWidget
 public class UITexture : UIWidget
 {
 	public Material material;
-	public Texture mainTexture;
 
 	public override void MakePixelPerfect()
 	{
-		Texture t = material != null ? material.mainTexture : null;
-		if (t == null) t = mainTexture;
-		if (t != null) SetDimensions(t.width, t.height);
+		if (material != null && material.mainTexture != null) SetDimensions(material.mainTexture.width, material.mainTexture.height);
 	}
 }

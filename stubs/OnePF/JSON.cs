@@ -49,7 +49,6 @@ namespace OnePF
 		}
 
 		public int ToInt(string key) => fields.TryGetValue(key, out object v) ? Convert.ToInt32(v, CultureInfo.InvariantCulture) : 0;
-		public float ToFloat(string key) => fields.TryGetValue(key, out object v) ? Convert.ToSingle(v, CultureInfo.InvariantCulture) : 0f;
 		public string ToString(string key) => fields.TryGetValue(key, out object v) ? Convert.ToString(v, CultureInfo.InvariantCulture) : "";
 		public bool ToBoolean(string key) => fields.TryGetValue(key, out object v) && Convert.ToBoolean(v, CultureInfo.InvariantCulture);
 	}

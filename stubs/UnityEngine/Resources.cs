@@ -9,8 +9,6 @@ namespace UnityEngine
 	{
 		public static Object Load(string path) => Load(path, typeof(Object));
 
-		public static T Load<T>(string path) where T : Object => Load(path, typeof(T)) as T;
-
 		// The file at path with any extension, as a TextAsset named after the file; null when none.
 		public static Object Load(string path, Type type)
 		{
