@@ -64,6 +64,15 @@ public class ScreenTests : IDisposable
 		}
 	}
 
+	/// <summary>What one spin of the stake 1 x 5 lines pays on reels filled with these marks.</summary>
+	float Won(int reel0, int reel1, int reel2)
+	{
+		Reels(reel0, reel1, reel2);
+		float coins = player.get_monets();
+		Do("click btn_spin", "wait 8", "click close_wnd_big_win", "click close_wnd_mega_win", "wait 1");
+		return player.get_monets() - coins + 5;
+	}
+
 	static float Ration(int mark, int deep)
 	{
 		return UISlotController.instance.GetMarkInfoById(mark).rationInfo.GetRation(deep);
@@ -110,65 +119,34 @@ public class ScreenTests : IDisposable
 	public void Three_equal_marks_pay_their_ration_on_every_line()
 	{
 		Start();
-		Reels(Cherry, Cherry, Cherry);
-		float coins = player.get_monets();
-		Do("click btn_spin", "wait 6");
-		Assert.Equal(coins - 5 + 5 * Ration(Cherry, 2), player.get_monets(), 3);
+		Assert.Equal(5 * Ration(Cherry, 2), Won(Cherry, Cherry, Cherry));
 		Assert.Single(UISlotController.instance.m_lines_manager.GetComponentsInChildren<UISprite>());
 		Assert.NotEmpty(UISlotController.instance.GetComponentsInChildren<TweenMark>());
 	}
 
 	[Fact]
-	public void A_wild_substitutes_and_multiplies_the_line()
+	public void A_wild_substitutes_and_multiplies_the_line_and_three_wilds_pay_their_table_once_or_ten_times()
 	{
 		Start();
-		Reels(Wild, Cherry, Cherry);
-		float coins = player.get_monets();
-		Do("click btn_spin", "wait 8");
-		float won = player.get_monets() - coins + 5;
 		MarkInfo wild = UISlotController.instance.GetMarkInfoById(Wild);
-		Assert.Contains(won, new[] { 5 * Ration(Cherry, 2) * wild.multiple, 5 * Ration(Cherry, 2) * wild.multiple2 });
-	}
-
-	[Fact]
-	public void Three_wilds_pay_the_wild_table_once_or_ten_times()
-	{
-		Start();
-		Reels(Wild, Wild, Wild);
-		float coins = player.get_monets();
-		Do("click btn_spin", "wait 8");
-		float won = player.get_monets() - coins + 5;
-		Assert.Contains(won, new[] { 5 * Ration(Wild, 2), 5 * Ration(Wild, 2) * 10 });
+		Assert.Contains(Won(Wild, Cherry, Cherry), new[] { 5 * Ration(Cherry, 2) * wild.multiple, 5 * Ration(Cherry, 2) * wild.multiple2 });
+		Assert.Contains(Won(Wild, Wild, Wild), new[] { 5 * Ration(Wild, 2), 5 * Ration(Wild, 2) * 10 });
 	}
 
 	[Fact]
 	public void Mixed_marks_of_one_group_or_colour_pay_any_and_ordered_colours_pay_the_arranged_table()
 	{
 		Start();
-		Reels(Bar2, Bar1, Bar3);
-		float coins = player.get_monets();
-		Do("click btn_spin", "wait 6");
-		Assert.Equal(coins - 5 + 5 * Model().anybar, player.get_monets(), 3);
-
-		Reels(Cherry, Bar1, Seven1);
-		coins = player.get_monets();
-		Do("click btn_spin", "wait 6");
-		Assert.Equal(coins - 5 + 5 * Model().anycolor1, player.get_monets(), 3);
-
-		Reels(Seven1, Seven2, Seven3);
-		coins = player.get_monets();
-		Do("click btn_spin", "wait 6");
-		Assert.Equal(coins - 5 + 5 * Model().arrangedcolor[2], player.get_monets(), 3);
+		Assert.Equal(5 * Model().anybar, Won(Bar2, Bar1, Bar3));
+		Assert.Equal(5 * Model().anycolor1, Won(Cherry, Bar1, Seven1));
+		Assert.Equal(5 * Model().arrangedcolor[2], Won(Seven1, Seven2, Seven3));
 	}
 
 	[Fact]
 	public void Unmatched_marks_pay_nothing()
 	{
 		Start();
-		Reels(Bar1, Cherry, Seven2);
-		float coins = player.get_monets();
-		Do("click btn_spin", "wait 6");
-		Assert.Equal(coins - 5, player.get_monets(), 3);
+		Assert.Equal(0, Won(Bar1, Cherry, Seven2));
 		Assert.Equal("0", Engine.Find("win_coins").GetComponent<UILabel>().text);
 	}
 
