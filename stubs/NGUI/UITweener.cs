@@ -25,7 +25,7 @@ public abstract class UITweener : MonoBehaviour
 		EventDelegate.Set(onFinished, del);
 	}
 
-	// Subclass Begin methods set from/to afterwards and sample again when duration <= 0.
+	// Subclass Begin methods set from/to afterwards and, when duration <= 0, sample the end at once.
 	public static T Begin<T>(GameObject go, float duration) where T : UITweener
 	{
 		T comp = go.GetComponent<T>();
@@ -34,12 +34,7 @@ public abstract class UITweener : MonoBehaviour
 		comp.mDirection = 1f;
 		comp.style = Style.Once;
 		comp.duration = duration;
-		comp.enabled = true;
-		if (duration <= 0f)
-		{
-			comp.Sample(1f, true);
-			comp.enabled = false;
-		}
+		comp.enabled = duration > 0f;
 		return comp;
 	}
 
