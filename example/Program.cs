@@ -50,7 +50,6 @@ public static class Program
 		UISlotController controller = slots.AddComponent<UISlotController>();
 		controller.InterfaceAtlas = interfaceAtlas;
 		controller.marksAtlas = marksAtlas;
-		controller.blurMarksAtlas = marksAtlas;
 		controller.bonusAtlas = bonusAtlas;
 		controller.barabansClipName = "barabans";
 		controller.m_lines_manager = Child("lines", slots).AddComponent<UILinesManager>();

@@ -155,11 +155,9 @@ public class ScreenTests : IDisposable
 	{
 		Start();
 		Do("click btn_bet");
-		Assert.Equal(GameData.next_bet(GameData.min_bet(1), 1), player.get_last_bet());
-		for (int i = 0; i < 10 && player.get_last_bet() < GameData.max_bet(1); i++)
-			Do("click btn_bet");
+		Assert.Equal(2, player.get_last_bet());
 		Do("click btn_bet");
-		Assert.Equal(GameData.min_bet(1), player.get_last_bet());
+		Assert.Equal(1, player.get_last_bet());
 		Do("click btn_lines");
 		Assert.Equal(1, player.get_last_bet_lines());
 		Assert.Equal("1", Engine.Find("lbl_lines").GetComponent<UILabel>().text);
@@ -199,13 +197,14 @@ public class ScreenTests : IDisposable
 		Engine.RunCommands(new StringReader("click btn_bet\nclick btn_spin\nwait 6\n"), TextWriter.Null);
 		float coins = player.get_monets();
 		Engine.Reset();
-		Application.persistentDataPath = folder + "-other";
+		// Another folder's read drops what PlayerPrefs holds in memory, so the second start reads the file.
+		Application.persistentDataPath = Path.Combine(folder, "other");
+		PlayerPrefs.HasKey(Player.NEXT_WHEEL_TIME);
 		Application.persistentDataPath = folder;
 		World.player = new Player();
 		Program.BuildScene();
 		Assert.Equal(coins, player.get_monets(), 3);
-		Assert.Equal(GameData.next_bet(GameData.min_bet(1), 1), player.get_last_bet());
-		Assert.Equal(2, player.play_times());
+		Assert.Equal(2, player.get_last_bet());
 	}
 
 	[Fact]

@@ -4,10 +4,8 @@ using UnityEngine;
 
 public abstract class UITweener : MonoBehaviour
 {
-	public enum Method { Linear, EaseIn, EaseOut, EaseInOut, BounceIn, BounceOut }
-	public enum Style { Once, Loop, PingPong }
-
-	public static UITweener current;
+	public enum Method { Linear, EaseIn, EaseOut, EaseInOut }
+	public enum Style { Once, PingPong }
 
 	public Method method;
 	public Style style;
@@ -42,11 +40,7 @@ public abstract class UITweener : MonoBehaviour
 	{
 		tweenFactor += (duration > 0f ? Time.deltaTime / duration : 1f) * mDirection;
 
-		if (style == Style.Loop && tweenFactor > 1f)
-		{
-			tweenFactor %= 1f;
-		}
-		else if (style == Style.PingPong && (tweenFactor > 1f || tweenFactor < 0f))
+		if (style == Style.PingPong && (tweenFactor > 1f || tweenFactor < 0f))
 		{
 			tweenFactor = Mathf.Clamp01(tweenFactor > 1f ? 2f - tweenFactor : -tweenFactor);
 			mDirection = -mDirection;
@@ -57,7 +51,6 @@ public abstract class UITweener : MonoBehaviour
 			Sample(1f, true);
 			// Disabled before the callbacks so a callback can Begin this tween again.
 			enabled = false;
-			current = this;
 			EventDelegate.Execute(onFinished);
 			if (eventReceiver != null && !string.IsNullOrEmpty(callWhenFinished))
 				eventReceiver.SendMessage(callWhenFinished, this);
@@ -74,16 +67,8 @@ public abstract class UITweener : MonoBehaviour
 			case Method.EaseIn: t = t * t; break;
 			case Method.EaseOut: t = 1f - (1f - t) * (1f - t); break;
 			case Method.EaseInOut: t = t * t * (3f - 2f * t); break;
-			case Method.BounceIn: t = 1f - Bounce(1f - t); break;
-			case Method.BounceOut: t = Bounce(t); break;
 		}
 		OnUpdate(animationCurve != null ? animationCurve.Evaluate(t) : t, isFinished);
-	}
-
-	// A simple bounce out: dying |cos| swings that land on 1.
-	static float Bounce(float t)
-	{
-		return 1f - Mathf.Abs(Mathf.Cos(t * Mathf.PI * 1.5f)) * (1f - t);
 	}
 
 	protected abstract void OnUpdate(float factor, bool isFinished);

@@ -22,8 +22,6 @@ namespace UnityEngine
 		public static Vector3 operator +(Vector3 a, Vector3 b) => new Vector3(a.x + b.x, a.y + b.y, a.z + b.z);
 		public static Vector3 operator -(Vector3 a, Vector3 b) => new Vector3(a.x - b.x, a.y - b.y, a.z - b.z);
 		public static Vector3 operator *(Vector3 a, float d) => new Vector3(a.x * d, a.y * d, a.z * d);
-		public static Vector3 operator *(float d, Vector3 a) => a * d;
-		public static Vector3 operator /(Vector3 a, float d) => new Vector3(a.x / d, a.y / d, a.z / d);
 	}
 
 	public struct Vector4
@@ -90,17 +88,13 @@ namespace UnityEngine
 
 	public static class Mathf
 	{
-		public const float PI = (float)Math.PI;
-
 		public static float Pow(float f, float p) => (float)Math.Pow(f, p);
 		// Unity rounds halves to even, like Math.Round.
 		public static int RoundToInt(float f) => (int)Math.Round(f);
 		public static float Ceil(float f) => (float)Math.Ceiling(f);
-		public static float Abs(float f) => Math.Abs(f);
 		public static int Min(int a, int b) => Math.Min(a, b);
 		public static float Clamp(float value, float min, float max) => value < min ? min : value > max ? max : value;
 		public static float Clamp01(float value) => Clamp(value, 0f, 1f);
 		public static float LerpUnclamped(float a, float b, float t) => a + (b - a) * t;
-		public static float Cos(float f) => (float)Math.Cos(f);
 	}
 }
