@@ -75,7 +75,6 @@ public static class Program
 		spinManager.labelSpin = Label("lbl_spin2", spin2, "SPIN");
 		spinManager.labelAuto = Label("lbl_auto", spin2, "AUTO");
 		spinManager.labelAuto.alpha = 0;
-		Locker(spin2, false);
 
 		// Bet and lines. The bet manager comes first, so on a level-up it sets the lines before the
 		// lines label reads them.
@@ -83,9 +82,9 @@ public static class Program
 		bet.labelBetTotal = Label("lbl_bet_total", bet.gameObject, "");
 		LinesCountManager lines = Child("lines_count", root).AddComponent<LinesCountManager>();
 		lines.labelLinesCount = Label("lbl_lines", lines.gameObject, "");
-		Locker(Button("btn_bet", root, bet.gameObject, "on_button_bet"), true);
-		Locker(Button("btn_bet_max", root, bet.gameObject, "on_button_bet_max"), true);
-		Locker(Button("btn_lines", root, lines.gameObject, "on_button_lines"), true);
+		Locker(Button("btn_bet", root, bet.gameObject, "on_button_bet"));
+		Locker(Button("btn_bet_max", root, bet.gameObject, "on_button_bet_max"));
+		Locker(Button("btn_lines", root, lines.gameObject, "on_button_lines"));
 
 		// The bonus on a timer.
 		GameObject bonus = Button("btn_bonus", root, null, null);
@@ -234,12 +233,13 @@ public static class Program
 		return go;
 	}
 
-	static void Locker(GameObject button, bool lockOnFreeAndAutoSpins)
+	/// <summary>A control that stays locked through free spins and auto-spin too.</summary>
+	static void Locker(GameObject button)
 	{
 		UISpinButtonLocker locker = button.AddComponent<UISpinButtonLocker>();
 		locker._collider = button.GetComponent<BoxCollider>();
-		locker.lock_on_free_spins = lockOnFreeAndAutoSpins;
-		locker.lock_on_auto_spins = lockOnFreeAndAutoSpins;
+		locker.lock_on_free_spins = true;
+		locker.lock_on_auto_spins = true;
 	}
 
 	/// <summary>An atlas over a blank placeholder texture, one 64x64 cell for every sprite name.</summary>

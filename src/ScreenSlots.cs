@@ -23,11 +23,24 @@ public class ScreenSlots : MonoBehaviour
 	{
 		foreach (UISpinButtonLocker locker in instance.GetComponentsInChildren<UISpinButtonLocker>(true))
 			locker.Lock();
+		EnableSpinButtons(false);
 	}
 
 	public static void UnlockAllButtons()
 	{
 		foreach (UISpinButtonLocker locker in instance.GetComponentsInChildren<UISpinButtonLocker>(true))
 			locker.Unlock();
+		EnableSpinButtons(true);
+	}
+
+	/// <summary>
+	/// The two spin buttons have no locker: their clicks are taken away and given back here.
+	/// </summary>
+	static void EnableSpinButtons(bool enable)
+	{
+		foreach (UISpinButton button in instance.GetComponentsInChildren<UISpinButton>(true))
+			button._collider.enabled = enable;
+		foreach (SpinButtonManager button in instance.GetComponentsInChildren<SpinButtonManager>(true))
+			button.GetComponent<BoxCollider>().enabled = enable;
 	}
 }

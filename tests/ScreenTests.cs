@@ -321,14 +321,39 @@ public class ScreenTests : IDisposable
 	public void The_start_game_wheel_opens_at_the_first_start_and_pays_its_prize()
 	{
 		Start(true);
-		Assert.Contains("cannot click", Do("click btn_bet"));
 		float coins = player.get_monets();
 		Do("wait 2.5", "click wheel_spin", "wait 16");
 		int prize = int.Parse(Engine.Find("wheel_win").GetComponent<UILabel>().text);
 		Assert.True(prize > 0);
 		Assert.Equal(coins + prize, player.get_monets(), 3);
 		Assert.True(player.get_next_wheel_time() > DateTime.Now);
-		Assert.DoesNotContain("cannot click", Do("click btn_bet"));
+	}
+
+	[Fact]
+	public void While_the_start_game_wheel_is_up_no_control_takes_a_click()
+	{
+		Start(true);
+		Do("wait 1");
+		Assert.Equal("cannot click btn_bet: disabled\ncannot click btn_spin: disabled\ncannot click btn_spin2: disabled",
+			Do("click btn_bet", "click btn_spin", "click btn_spin2"));
+		Do("wait 1.5", "click wheel_spin", "wait 16");
+		Assert.DoesNotContain("cannot click", Do("click btn_bet", "click btn_spin2"));
+		Assert.True(UISlotController.isPlaying);
+	}
+
+	[Fact]
+	public void A_click_on_btn_spin2_during_auto_spin_ends_it()
+	{
+		Start();
+		Reels(Bar1, Cherry, Seven2);
+		Do("hold btn_spin2 1.5");
+		Assert.True(UISpinButton.AutoMode);
+		Assert.DoesNotContain("cannot click", Do("click btn_spin2", "wait 6"));
+		float coins = player.get_monets();
+		Do("wait 6");
+		Assert.False(UISpinButton.AutoMode);
+		Assert.False(UISlotController.isPlaying);
+		Assert.Equal(coins, player.get_monets(), 3);
 	}
 
 	[Fact]
