@@ -71,9 +71,8 @@ public class BonusByTimerButton : MonoBehaviour
     void update_bonus()
     {
         World.player.reset_next_bonus_time();
-        int bonus_coins = World.player.get_bonus_coins();
-        World.player.update_monets(bonus_coins);
-        WindowManager.show_window(EGameWindow.wnd_bonus_by_timer, new object[] { bonus_coins, "TIMER\nBONUS", "you have received\na timer bonus" });
+        World.player.update_monets(World.player.get_bonus_coins());
+        WindowManager.show_window(EGameWindow.wnd_bonus_by_timer, new object[] { World.player.get_bonus_coins(), "TIMER\nBONUS", "you have received\na timer bonus" });
 
         SoundManager.PlayFX("sfx_alchemy_game_over");
         SetBtnEnable(false);

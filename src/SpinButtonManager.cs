@@ -25,6 +25,7 @@ public class SpinButtonManager : MonoBehaviour {
 		UISlotController.OnSpinEvent += OnSpinEvent;
 		UISlotController.OnStopEvent += OnStopEvent;
 		Player.onFreeSpinCountChanged += OnFreeSpin;
+		OnFreeSpin(World.player.get_free_spins_count());
 	}
 
 	void OnAutoSpinModeChanged(bool _autoSpin)

@@ -418,8 +418,9 @@ public class UISlotController : MonoBehaviour
     {
         if (scatter_count >= m_slot.bonusCountToWin)
         {
+            if (World.player.get_free_spins_count() == 0)
+                replaceReel1();
             World.player.set_free_spins_count(World.player.get_free_spins_count() + m_slot.freeSpinMin, World.player.get_free_spins_count() + m_slot.freeSpinMax, m_slot.freeSpinMinMultiple, m_slot.freeSpinMaxMultiple);
-            replaceReel1();
             if (AnimateScatterEvent != null)
                 AnimateScatterEvent();
 			// Scatter pay is scatterbonus times the bet per line, not the total stake.

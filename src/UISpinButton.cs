@@ -144,10 +144,11 @@ public class UISpinButton : MonoBehaviour {
 		if (duration >= 1f)
 		{
 			// OnClick runs before longPrass is set, so the hold's own spin or stop still goes
-			// through.
+			// through; auto-spin turns on only when it did (too few coins cancel the spin).
 			OnClick();
 			longPrass = true;
-			AutoMode = true;
+			if (UISlotController.isPlaying)
+				AutoMode = true;
 		}
 	}
 	

@@ -38,6 +38,7 @@ public class UISpinButtonLocker : MonoBehaviour
         {
             startColors[i] = widgets[i].color;
         }
+        OnFreeSpin(World.player.get_free_spins_count());
     }
 
     void OnFreeSpin(int count)

@@ -222,6 +222,16 @@ public class ScreenTests : IDisposable
 	}
 
 	[Fact]
+	public void A_hold_with_too_few_coins_leaves_auto_spin_off()
+	{
+		Start();
+		player.update_monets(-player.get_monets() + 1);
+		Do("hold btn_spin 1.5");
+		Assert.False(UISlotController.isPlaying);
+		Assert.False(UISpinButton.AutoMode);
+	}
+
+	[Fact]
 	public void Free_spins_show_on_the_spin_label_lock_the_bet_and_cost_nothing()
 	{
 		Start();
@@ -248,6 +258,27 @@ public class ScreenTests : IDisposable
 		Assert.InRange(player.get_free_spins_multiple(), model.freeSpinMinMultiple, model.freeSpinMaxMultiple);
 		Assert.Equal(coins - 5 + model.scatterbonus * player.get_last_bet(), player.get_monets(), 3);
 		Assert.All(model.reel1FreeSpin, m => Assert.Equal(Scatter, m));
+	}
+
+	[Fact]
+	public void A_second_award_keeps_the_free_spin_reel_one_until_the_last_free_spin()
+	{
+		Start();
+		Reels(Scatter, Scatter, Scatter);
+		SlotModel model = Model();
+		byte[] normal = model.barabans_info[0].marks;
+		byte[] free = model.reel1FreeSpin = Enumerable.Repeat((byte)Scatter, 30).ToArray();
+		Do("click btn_spin", "wait 6", "click btn_spin", "wait 6");
+		Assert.Same(free, model.barabans_info[0].marks);
+		// No more scatters from here; reel one keeps the free-spin strip, now of bars.
+		Array.Fill(free, (byte)Bar1);
+		Reels(Bar1, Cherry, Seven2);
+		model.barabans_info[0].marks = free;
+		while (player.get_free_spins_count() > 1)
+			Do("click btn_spin", "wait 6");
+		Assert.Same(free, model.barabans_info[0].marks);
+		Do("click btn_spin", "wait 6");
+		Assert.Same(normal, model.barabans_info[0].marks);
 	}
 
 	[Fact]
