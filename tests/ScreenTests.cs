@@ -64,13 +64,13 @@ public class ScreenTests : IDisposable
 		}
 	}
 
-	/// <summary>What one spin of the stake 1 x 5 lines pays on reels filled with these marks.</summary>
+	/// <summary>What one spin of the stake 1 x 3 lines (a new player's) pays on reels filled with these marks.</summary>
 	float Won(int reel0, int reel1, int reel2)
 	{
 		Reels(reel0, reel1, reel2);
 		float coins = player.get_monets();
 		Do("click btn_spin", "wait 8", "click close_wnd_big_win", "click close_wnd_mega_win", "wait 1");
-		return player.get_monets() - coins + 5;
+		return player.get_monets() - coins + 3;
 	}
 
 	static float Ration(int mark, int deep)
@@ -119,9 +119,20 @@ public class ScreenTests : IDisposable
 	public void Three_equal_marks_pay_their_ration_on_every_line()
 	{
 		Start();
-		Assert.Equal(5 * Ration(Cherry, 2), Won(Cherry, Cherry, Cherry));
+		Assert.Equal(3 * Ration(Cherry, 2), Won(Cherry, Cherry, Cherry));
 		Assert.Single(UISlotController.instance.m_lines_manager.GetComponentsInChildren<UISprite>());
 		Assert.NotEmpty(UISlotController.instance.GetComponentsInChildren<TweenMark>());
+	}
+
+	[Fact]
+	public void Marks_are_white_again_after_a_won_line_animation()
+	{
+		Start();
+		Reels(Cherry, Cherry, Cherry);
+		Do("click btn_spin", "wait 8");
+		Reels(Bar1, Cherry, Seven2);
+		Do("click btn_spin", "wait 6");
+		Assert.All(UISlotController.instance.GetComponentsInChildren<UIBarabanSprite>(), sprite => Assert.Equal(Color.white, sprite.color));
 	}
 
 	[Fact]
@@ -129,17 +140,17 @@ public class ScreenTests : IDisposable
 	{
 		Start();
 		MarkInfo wild = UISlotController.instance.GetMarkInfoById(Wild);
-		Assert.Contains(Won(Wild, Cherry, Cherry), new[] { 5 * Ration(Cherry, 2) * wild.multiple, 5 * Ration(Cherry, 2) * wild.multiple2 });
-		Assert.Contains(Won(Wild, Wild, Wild), new[] { 5 * Ration(Wild, 2), 5 * Ration(Wild, 2) * 10 });
+		Assert.Contains(Won(Wild, Cherry, Cherry), new[] { 3 * Ration(Cherry, 2) * wild.multiple, 3 * Ration(Cherry, 2) * wild.multiple2 });
+		Assert.Contains(Won(Wild, Wild, Wild), new[] { 3 * Ration(Wild, 2), 3 * Ration(Wild, 2) * 10 });
 	}
 
 	[Fact]
 	public void Mixed_marks_of_one_group_or_colour_pay_any_and_ordered_colours_pay_the_arranged_table()
 	{
 		Start();
-		Assert.Equal(5 * Model().anybar, Won(Bar2, Bar1, Bar3));
-		Assert.Equal(5 * Model().anycolor1, Won(Cherry, Bar1, Seven1));
-		Assert.Equal(5 * Model().arrangedcolor[2], Won(Seven1, Seven2, Seven3));
+		Assert.Equal(3 * Model().anybar, Won(Bar2, Bar1, Bar3));
+		Assert.Equal(3 * Model().anycolor1, Won(Cherry, Bar1, Seven1));
+		Assert.Equal(3 * Model().arrangedcolor[2], Won(Seven1, Seven2, Seven3));
 	}
 
 	[Fact]
@@ -154,6 +165,7 @@ public class ScreenTests : IDisposable
 	public void Bet_steps_up_to_the_level_maximum_then_back_and_lines_wrap_to_one()
 	{
 		Start();
+		Assert.Equal(3, player.get_last_bet_lines());
 		Do("click btn_bet");
 		Assert.Equal(2, player.get_last_bet());
 		Do("click btn_bet");
@@ -175,19 +187,23 @@ public class ScreenTests : IDisposable
 	}
 
 	[Fact]
-	public void Enough_experience_levels_up_opens_its_window_and_shows_the_new_lines()
+	public void Enough_experience_levels_up_opens_its_window_and_moves_bet_and_lines_to_the_new_level()
 	{
 		Start();
+		player.update_level();
+		player.update_level();
 		Reels(Bar1, Cherry, Seven2);
 		Do("click btn_lines");
-		player.update_experience(GameData.experience_for_levelup(1) - 2);
+		player.update_experience(GameData.experience_for_levelup(3) - 11);
 		Do("click btn_spin", "wait 6");
-		Assert.Equal(1, player.get_level());
+		Assert.Equal(3, player.get_level());
 		Do("click btn_spin", "wait 6");
-		Assert.Equal(2, player.get_level());
+		Assert.Equal(4, player.get_level());
 		Assert.True(Open("wnd_level_up"));
-		Assert.Equal(GameData.max_lines(2).ToString(), Engine.Find("lbl_lines").GetComponent<UILabel>().text);
-		Assert.Equal(GameData.max_bet(2), player.get_last_bet());
+		Assert.Equal("5", Engine.Find("lbl_lines").GetComponent<UILabel>().text);
+		Assert.Equal(20, player.get_last_bet());
+		Do("click btn_bet");
+		Assert.Equal(2, player.get_last_bet());
 	}
 
 	[Fact]
@@ -256,7 +272,7 @@ public class ScreenTests : IDisposable
 		SlotModel model = Model();
 		Assert.InRange(player.get_free_spins_count(), model.freeSpinMin, model.freeSpinMax);
 		Assert.InRange(player.get_free_spins_multiple(), model.freeSpinMinMultiple, model.freeSpinMaxMultiple);
-		Assert.Equal(coins - 5 + model.scatterbonus * player.get_last_bet(), player.get_monets(), 3);
+		Assert.Equal(coins - 3 + model.scatterbonus * player.get_last_bet(), player.get_monets(), 3);
 		Assert.All(model.reel1FreeSpin, m => Assert.Equal(Scatter, m));
 	}
 
@@ -289,10 +305,10 @@ public class ScreenTests : IDisposable
 		Reels(Bar1, Cherry, Seven2, 20);
 		float coins = player.get_monets();
 		Do("click btn_spin", "wait 4.5");
-		Assert.Equal(coins - 5 + 5 * 10 + 35, player.get_monets(), 3);
+		Assert.Equal(coins - 3 + 3 * 10 + 35, player.get_monets(), 3);
 		Assert.Equal(0, player.get_tiny_jackpot_add());
 		Assert.True(Open("wnd_bonus_by_timer"));
-		Assert.Equal("85", Engine.Find("bonus_amount").GetComponent<UILabel>().text);
+		Assert.Equal("65", Engine.Find("bonus_amount").GetComponent<UILabel>().text);
 	}
 
 	[Fact]
@@ -408,5 +424,7 @@ public class ScreenTests : IDisposable
 		Assert.Equal("КРУТИТЬ", Engine.Find("lbl_spin").GetComponent<UILabel>().text);
 		Do("pick language English", "click btn_spin", "wait 6");
 		Assert.Equal("SPIN", Engine.Find("lbl_spin").GetComponent<UILabel>().text);
+		Do("pick language Deutsch", "click btn_spin", "wait 6");
+		Assert.Equal("КРУТИТЬ", Engine.Find("lbl_spin").GetComponent<UILabel>().text);
 	}
 }

@@ -13,13 +13,11 @@ public static class Localization
 	public static string language
 	{
 		get { return mLanguage; }
+		// A language with no file changes nothing.
 		set
 		{
-			mLanguage = value;
-			mLoaded = true;
-			mValues.Clear();
 			TextAsset asset = Resources.Load("Localizations/" + value) as TextAsset;
-			if (asset != null) Parse(asset.text);
+			if (asset != null) Load(asset);
 		}
 	}
 

@@ -170,7 +170,8 @@ namespace UnityEngine
 			return list;
 		}
 
-		static bool Live(MonoBehaviour b) => !b.destroyed && b.enabled && b.gameObject.activeInHierarchy;
+		// A behaviour handed to Destroy gets no further Start or Update, though it goes only at the frame's end.
+		static bool Live(MonoBehaviour b) => !b.destroyed && !pending.Contains(b) && b.enabled && b.gameObject.activeInHierarchy;
 
 		// Awake for every not yet awoken component of an active subtree, depth first in the order added.
 		internal static void AwakeTree(GameObject go)
