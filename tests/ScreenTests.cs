@@ -384,7 +384,7 @@ public class ScreenTests : IDisposable
 		Assert.Equal("cannot click btn_bet: disabled\ncannot click btn_spin: disabled\ncannot click btn_spin2: disabled",
 			Do("click btn_bet", "click btn_spin", "click btn_spin2"));
 		Do("wait 1.5", "click wheel_spin", "wait 16");
-		Assert.DoesNotContain("cannot click", Do("click btn_bet", "click btn_spin2"));
+		Assert.DoesNotContain("cannot click", Do("click btn_bet", "click btn_spin", "click btn_spin2"));
 		Assert.True(UISlotController.isPlaying);
 	}
 
