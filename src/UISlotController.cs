@@ -270,6 +270,8 @@ public class UISlotController : MonoBehaviour
 			}
 		}
         
+		if (OnStopEvent != null)
+			OnStopEvent();
         // Queued windows are shown first, and the wheel opens after they close, in
         // OnCloseWindowList.
         if (WindowManager.WindowsCountInList > 0)
@@ -281,8 +283,6 @@ public class UISlotController : MonoBehaviour
             bonus = EGameWindow.wnd_invalid;
             
         }
-		if (OnStopEvent != null)
-			OnStopEvent();
         if (OnWinEvent != null)
         {
             WinInfo info = new WinInfo();
@@ -463,7 +463,7 @@ public class UISlotController : MonoBehaviour
     /// </summary>
     private float CheckJackpot(int jackpot_count)
     {
-        if (jackpot_count >= m_slot.bonusCountToWin)
+        if (jackpot_count >= 4)
         {
             int won_coins;
             switch (jackpot_count)

@@ -325,6 +325,22 @@ public class ScreenTests : IDisposable
 	}
 
 	[Fact]
+	public void Three_jackpot_marks_pay_nothing_and_keep_the_huge_pool_while_four_pay_five_times_the_stake()
+	{
+		Start();
+		player.set_huge_jackpot_add(500);
+		Reels(Bar1, Cherry, Seven2);
+		Model().barabans_info[0].subMarks = Enumerable.Repeat(22, 30).ToArray();
+		float coins = player.get_monets();
+		Do("click btn_spin", "wait 6");
+		Assert.Equal(coins - 3, player.get_monets(), 3);
+		Assert.Equal(500, player.get_huge_jackpot_add());
+		Model().barabans_info[1].subMarks = Enumerable.Range(0, 30).Select(i => i % 3 == 0 ? 22 : 0).ToArray();
+		Do("click btn_spin", "wait 6");
+		Assert.Equal(coins - 3 - 3 + 3 * 5, player.get_monets(), 3);
+	}
+
+	[Fact]
 	public void The_timer_bonus_pays_shows_its_window_then_counts_down_until_ready_again()
 	{
 		Start();
@@ -386,6 +402,16 @@ public class ScreenTests : IDisposable
 		Do("wait 1.5", "click wheel_spin", "wait 16");
 		Assert.DoesNotContain("cannot click", Do("click btn_bet", "click btn_spin", "click btn_spin2"));
 		Assert.True(UISlotController.isPlaying);
+	}
+
+	[Fact]
+	public void While_a_bonus_wheel_won_by_a_spin_is_up_no_control_takes_a_click()
+	{
+		Start();
+		Model().bonusgame = EGameWindow.wnd_wheel_fortune;
+		Reels(Bonus, Bonus, Bonus);
+		Do("click btn_spin", "wait 8");
+		Assert.Equal("cannot click btn_bet: disabled\ncannot click btn_spin: disabled", Do("click btn_bet", "click btn_spin"));
 	}
 
 	[Fact]
