@@ -31,8 +31,8 @@ public class LinesCountManager : MonoBehaviour
     {
         int lines = World.player.get_last_bet_lines();
         lines++;
-        // Lines go back to 1 after the level-1 maximum, whatever the player's level.
-        if (lines > GameData.max_lines(1))
+        // Lines go back to 1 after the maximum of the player's level.
+        if (lines > GameData.max_lines(World.player.get_level()))
             lines = 1;
         World.player.set_last_bet_lines(lines);
         SetLinesCountContent();

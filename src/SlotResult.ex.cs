@@ -207,6 +207,7 @@ public class SlotModel
     #endregion
 
     private ReplaceType currentReplace;
+    private EExtraMarkType currentReplaceMark;
     private int counter;
 
     public SlotModel(string configName)
@@ -234,6 +235,7 @@ public class SlotModel
             replace_info_high[markType].MakeReplace(barabans_info, false);
 
         currentReplace = ReplaceType.High;
+        currentReplaceMark = markType;
     }
 
     public void changeExtraMedium(EExtraMarkType markType)
@@ -248,6 +250,7 @@ public class SlotModel
             replace_info_medium[markType].MakeReplace(barabans_info, false);
 
         currentReplace = ReplaceType.Medium;
+        currentReplaceMark = markType;
     }
 
     public void changeExtraLow(EExtraMarkType markType)
@@ -262,31 +265,31 @@ public class SlotModel
             replace_info_low[markType].MakeReplace(barabans_info, false);
 
         currentReplace = ReplaceType.Low;
+        currentReplaceMark = markType;
     }
 
     /// <summary>
-    /// Restores the reels from whichever replacement level is active. The key is always taken from
-    /// the first entry of the low table, so Medium and High are restored only when their table
-    /// holds that same key.
+    /// Restores the reels from whichever replacement level is active, for the mark type it was
+    /// applied to.
     /// </summary>
     public void changeExtraOriginal()
     {
         switch (currentReplace)
         {
             case ReplaceType.Low: {
-                    var markType = replace_info_low.Keys.FirstOrDefault();
+                    var markType = currentReplaceMark;
                     if (replace_info_low.ContainsKey(markType))
                         replace_info_low[markType].MakeReplace(barabans_info, true);
                     break;
                 }
             case ReplaceType.Medium: {
-                    var markType = replace_info_low.Keys.FirstOrDefault();
+                    var markType = currentReplaceMark;
                     if (replace_info_medium.ContainsKey(markType))
                         replace_info_medium[markType].MakeReplace(barabans_info, true);
                     break;
                 }
             case ReplaceType.High: {
-                    var markType = replace_info_low.Keys.FirstOrDefault();
+                    var markType = currentReplaceMark;
                     if (replace_info_high.ContainsKey(markType))
                         replace_info_high[markType].MakeReplace(barabans_info, true);
                     break;
@@ -646,7 +649,7 @@ public class SpinResult
                     // line.
                     if ((leadMark.markType == EExtraMarkType.wild
                         || leadMark.markType == EExtraMarkType.empty
-                        || rate*Mathf.Pow(line_multipler, markList.Count)
+                        || rate*line_multipler
                         <= bet*markList[0].markInfo.rationInfo.GetRation(markList.Count - 1))
                         && (markList[0].markInfo.multiple2 == 0  || markList.Count < 3))
                     {

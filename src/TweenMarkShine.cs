@@ -5,11 +5,7 @@ using System.Collections.Generic;
 /// </summary>
 public class TweenMarkShine : IgnoreTimeScale {
 
-	/// <summary>
-	/// Static, so each Begin call overwrites the callback of any shine still running; only the last
-	/// one registered fires.
-	/// </summary>
-	private static EventDelegate.Callback onFinish;
+	private EventDelegate.Callback onFinish;
 	/// <summary>
 	/// The mask cache is keyed by sprite name, so a mask is built once per sprite and kept for the
 	/// whole process.
@@ -76,7 +72,7 @@ public class TweenMarkShine : IgnoreTimeScale {
 	{
 		UISprite s = go.GetComponent<UISprite>();
 		TweenMarkShine tween = go.AddComponent<TweenMarkShine>();
-		onFinish = del;
+		tween.onFinish = del;
 		tween.curve = SlotTweenManager.get_curve(ETweenType.elemet_win);
 		tween.m_scale = scale;
 
@@ -116,8 +112,10 @@ public class TweenMarkShine : IgnoreTimeScale {
 				}
 				catch (UnityException e) {
 					Debug.LogError("An exception was thrown: " + e.Message); 
-					// On failure the component is destroyed, but the caller still gets the dead
-					// reference.
+					// On failure the mask, the panel and the component are destroyed, but the caller
+					// still gets the dead reference.
+					Destroy(mask);
+					Destroy(panel);
 					Destroy(tween);
 					return tween;
 				}

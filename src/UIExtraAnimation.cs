@@ -249,13 +249,10 @@ public class UIExtraAnimation : MonoBehaviour {
 						UIBarabanSprite sprite = slotController.barabans[j].GetSpriteById(4 - slotController.LinesInfo[line.Key].pivots[j]);
 						
 						sprite.StartCoroutine(sprite.AnimateExtra(mark_for_action, 0,true));
-						
-						// This is started once per reel, so a matching line asks for
-						// AnimateNextWonLine several times.
-						StartCoroutine(AnimateNextLine(lines_m));
 					}
 				}
 			}
+			StartCoroutine(AnimateNextLine(lines_m));
 		}
 		else//тотальная анимация всех знаков
 		{

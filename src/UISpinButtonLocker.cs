@@ -86,9 +86,11 @@ public class UISpinButtonLocker : MonoBehaviour
             if (!includeLabels && (widgets[i] is UILabel)) continue;
             float h=0, s=0, v=0;
             Color.RGBToHSV(widgets[i].color,out h,out s,out v);            
-            // Locked widgets keep their hue and saturation at half brightness; unlocking puts back
-            // the colours taken in Awake.
-            widgets[i].color = _lock ? Color.HSVToRGB(h,s,0.5f) : startColors[i];
+            // Locked widgets keep their hue, saturation and alpha at half brightness; unlocking
+            // puts back the colours taken in Awake.
+            Color dimmed = Color.HSVToRGB(h,s,0.5f);
+            dimmed.a = widgets[i].color.a;
+            widgets[i].color = _lock ? dimmed : startColors[i];
             
         }
     }

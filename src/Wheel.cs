@@ -511,6 +511,13 @@ public class Wheel : MonoBehaviour
             tiny.SetActive(true);
             huge.SetActive(true);
         }
+        else
+        {
+            winAmountsLabels[9].gameObject.SetActive(true);
+            winAmountsLabels[19].gameObject.SetActive(true);
+            tiny.SetActive(false);
+            huge.SetActive(false);
+        }
     }
 
     /// <summary>

@@ -90,7 +90,7 @@ public class WindowBase : MonoBehaviour
         }
 
 		if( backgound_shadow != null )
-            TweenAlpha.Begin(backgound_shadow.gameObject, 0f, get_shadow_alfa());
+            TweenAlpha.Begin(backgound_shadow.gameObject, 0f, 0f);
 		
 		if( window != null )
 		{

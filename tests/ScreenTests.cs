@@ -136,12 +136,16 @@ public class ScreenTests : IDisposable
 	}
 
 	[Fact]
-	public void A_wild_substitutes_and_multiplies_the_line_and_three_wilds_pay_their_table_once_or_ten_times()
+	public void A_wild_substitutes_and_multiplies_the_line_two_pay_their_table_when_it_is_more_and_three_pay_it_once_or_ten_times()
 	{
 		Start();
 		MarkInfo wild = UISlotController.instance.GetMarkInfoById(Wild);
 		Assert.Contains(Won(Wild, Cherry, Cherry), new[] { 3 * Ration(Cherry, 2) * wild.multiple, 3 * Ration(Cherry, 2) * wild.multiple2 });
 		Assert.Contains(Won(Wild, Wild, Wild), new[] { 3 * Ration(Wild, 2), 3 * Ration(Wild, 2) * 10 });
+		// Without a second multiplier two wilds pay 50 on their own, more than cherries times 2 x 2.
+		wild.multiple2 = 0;
+		wild.rationInfo = new RationInfo(new OnePF.JSON("{\"id\": 8, \"ration\": [1, 50, 25]}"));
+		Assert.Equal(3 * 50, Won(Wild, Wild, Cherry));
 	}
 
 	[Fact]
@@ -204,6 +208,10 @@ public class ScreenTests : IDisposable
 		Assert.Equal(20, player.get_last_bet());
 		Do("click btn_bet");
 		Assert.Equal(2, player.get_last_bet());
+		Do("click btn_lines");
+		Assert.Equal(1, player.get_last_bet_lines());
+		Do("click btn_lines", "click btn_lines", "click btn_lines", "click btn_lines");
+		Assert.Equal("5", Engine.Find("lbl_lines").GetComponent<UILabel>().text);
 	}
 
 	[Fact]
@@ -440,6 +448,62 @@ public class ScreenTests : IDisposable
 		Do("click banner", "wait 1");
 		Assert.Equal("http://localhost/promo", Application.lastOpenedURL);
 		Assert.False(Open("wnd_banner"));
+	}
+
+	[Fact]
+	public void A_shine_whose_atlas_cannot_be_read_leaves_no_panel_for_the_next_shine()
+	{
+		Start();
+		((System.Collections.IDictionary)typeof(TweenMarkShine).GetField("masks", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null)).Clear();
+		UISlotController.instance.marksAtlas.texture = new Texture2D(1, 1);
+		UISlotController.instance.GetComponentInChildren<UIExtraAnimation>().mark_for_action = EExtraMarkType.wild;
+		UISlotController.instance.GetMarkInfoById(Wild).multiple2 = 0;
+		Reels(Wild, Wild, Wild);
+		// One won line: the wilds shine at the stop, and again 1 s later after the line.
+		Do("click btn_lines", "click btn_spin", "wait 8");
+		Assert.Contains("An exception was thrown", log.ToString());
+	}
+
+	[Fact]
+	public void A_line_of_extra_marks_then_the_won_lines_play_again_from_the_first()
+	{
+		Start();
+		UIExtraAnimation extra = UISlotController.instance.GetComponentInChildren<UIExtraAnimation>();
+		extra.isInLine = true;
+		extra.mark_for_action = EExtraMarkType.mark;
+		Reels(Cherry, Cherry, Cherry);
+		// The reels stop after 4 s, three won lines of 1 s each, the extra line for 1 s, then line 1 again.
+		Do("click btn_spin", "wait 8.5");
+		Assert.Equal("line_1", Assert.Single(UISlotController.instance.m_lines_manager.GetComponentsInChildren<UISprite>()).name);
+	}
+
+	[Fact]
+	public void A_wheel_after_a_jackpot_wheel_shows_its_top_prizes_again()
+	{
+		Start();
+		Model().bonusgame = EGameWindow.wnd_wheel_fortune;
+		Wheel.jackpotWheel = Wheel.instance.jackpot = true;
+		Reels(Bonus, Bonus, Bonus);
+		Do("click btn_spin", "wait 8", "click wheel_spin", "wait 16");
+		Assert.True(Wheel.instance.tiny.activeSelf);
+		Wheel.instance.jackpot = false;
+		Do("click btn_spin", "wait 8");
+		Assert.True(Wheel.instance.winAmountsLabels[9].gameObject.activeSelf && Wheel.instance.winAmountsLabels[19].gameObject.activeSelf);
+		Assert.False(Wheel.instance.tiny.activeSelf || Wheel.instance.huge.activeSelf);
+	}
+
+	[Fact]
+	public void Undoing_a_medium_replacement_puts_back_the_marks_it_swapped()
+	{
+		Start();
+		SlotModel model = Model();
+		Reels(Cherry, Cherry, Cherry);
+		model.replace_info_low[EExtraMarkType.bonus] = new ReplaceInfo { baraban = 0, from = Bar1, to = Bar2 };
+		model.replace_info_medium[EExtraMarkType.wild] = new ReplaceInfo { baraban = 0, from = Cherry, to = Bar3 };
+		model.changeExtraMedium(EExtraMarkType.wild);
+		Assert.All(model.barabans_info[0].marks, m => Assert.Equal(Bar3, m));
+		model.changeExtraOriginal();
+		Assert.All(model.barabans_info[0].marks, m => Assert.Equal(Cherry, m));
 	}
 
 	[Fact]
