@@ -35,7 +35,7 @@ public class SlotConfig
             {
                 var binfo = new BarabanInfo();
                 binfo.Parse(barabans [i]);
-                slotModel.barabans_info.Add((int)binfo.id, binfo);
+                slotModel.barabans_info.Add(binfo.id, binfo);
             }
         }
 
@@ -46,8 +46,8 @@ public class SlotConfig
             for (var i = 0; i < marks.Length; i++)
             {
                 var minfo = new MarkInfo(marks [i]);
-                if (!slotModel.marks_info.ContainsKey((int)minfo.id))
-                    slotModel.marks_info.Add((int)minfo.id, minfo); 
+                if (!slotModel.marks_info.ContainsKey(minfo.id))
+                    slotModel.marks_info.Add(minfo.id, minfo); 
             }
         }
 
@@ -58,7 +58,7 @@ public class SlotConfig
             var jackpots = JSON.ToArray<JSON>("jackpot");
             for (var i = 0; i < jackpots.Length; i++)
             {
-                var j = new AddJackpotInfo(jackpots[i], slotModel.barabans_info, slotModel.marks_info);
+                new AddJackpotInfo(jackpots[i], slotModel.barabans_info, slotModel.marks_info);
             }
         }
 
@@ -411,10 +411,6 @@ public class SlotModel
 
         // Atlases are assigned synchronously, so the callback runs before InitAtlases returns.
         onInitedAction.Invoke();
-    }
-
-    ~SlotModel()
-    {
     }
 }
 public class SpinCounter

@@ -95,15 +95,13 @@ public class TweenMarkShine : IgnoreTimeScale {
 			}
 			else {
 				mask = new Texture2D(d.width*3, d.height*3, TextureFormat.ARGB32, false);
-				Color clearColor = Color.clear;
 				Color[] array = new Color[mask.width * mask.height];
 
 				for (int i = 0; i < array.Length; i++) {
-					array[i] = clearColor;
+					array[i] = Color.clear;
 				}
 				mask.SetPixels(array);
-				UIAtlas t = s.atlas; 
-				Texture2D spriteTexture = t.texture as Texture2D;
+				Texture2D spriteTexture = s.atlas.texture as Texture2D;
 				Color[] pixels;
 				try {
 					// NGUI stores y from the top, while GetPixels counts from the bottom, hence

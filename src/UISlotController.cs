@@ -434,7 +434,7 @@ public class UISlotController : MonoBehaviour
         { 
             // Tiny jackpot is 10 times the total stake plus the built-up pool. For example 20 x 10
             // + 35 = 235; the pool is then set to 0.
-            int won_coins = (int)Mathf.RoundToInt(World.player.get_last_bet_lines() * World.player.get_last_bet() * 10 + World.player.get_tiny_jackpot_add());
+            int won_coins = Mathf.RoundToInt(World.player.get_last_bet_lines() * World.player.get_last_bet() * 10 + World.player.get_tiny_jackpot_add());
             World.player.set_tiny_jackpot_add(0); 
             if (OnInitTinyJackpotEvent != null)
                 OnInitTinyJackpotEvent();
@@ -447,7 +447,7 @@ public class UISlotController : MonoBehaviour
     {
         if (jackpot_huge_count >= m_slot.bonusCountToWin)
         {
-            int won_coins = (int)Mathf.RoundToInt(World.player.get_last_bet_lines() * World.player.get_last_bet() * 100 + World.player.get_huge_jackpot_add());
+            int won_coins = Mathf.RoundToInt(World.player.get_last_bet_lines() * World.player.get_last_bet() * 100 + World.player.get_huge_jackpot_add());
             World.player.set_huge_jackpot_add(0);
             if (OnInitHugeJackpotEvent != null)
                 OnInitHugeJackpotEvent();
@@ -469,25 +469,25 @@ public class UISlotController : MonoBehaviour
             switch (jackpot_count)
             {
                 case 4:
-                    won_coins = (int)Mathf.RoundToInt(World.player.get_last_bet_lines() * World.player.get_last_bet() * 5);
+                    won_coins = Mathf.RoundToInt(World.player.get_last_bet_lines() * World.player.get_last_bet() * 5);
                     break;
                 case 5:
-                    won_coins = (int)Mathf.RoundToInt(World.player.get_last_bet_lines() * World.player.get_last_bet() * 20);
+                    won_coins = Mathf.RoundToInt(World.player.get_last_bet_lines() * World.player.get_last_bet() * 20);
                     break;
                 case 6:
-                    won_coins = (int)Mathf.RoundToInt(World.player.get_last_bet_lines() * World.player.get_last_bet() * 100);
+                    won_coins = Mathf.RoundToInt(World.player.get_last_bet_lines() * World.player.get_last_bet() * 100);
                     break;
                 case 7:
-                    won_coins = (int)Mathf.RoundToInt(World.player.get_last_bet_lines() * World.player.get_last_bet() * 200);
+                    won_coins = Mathf.RoundToInt(World.player.get_last_bet_lines() * World.player.get_last_bet() * 200);
                     break;
                 case 8:
-                    won_coins = (int)Mathf.RoundToInt(World.player.get_last_bet_lines() * World.player.get_last_bet() * 500 + World.player.get_tiny_jackpot_add());
+                    won_coins = Mathf.RoundToInt(World.player.get_last_bet_lines() * World.player.get_last_bet() * 500 + World.player.get_tiny_jackpot_add());
                     World.player.set_tiny_jackpot_add(0);
                     if (OnInitTinyJackpotEvent != null)
                         OnInitTinyJackpotEvent();
                     break;
                 default:
-                    won_coins = (int)Mathf.RoundToInt(World.player.get_last_bet_lines() * World.player.get_last_bet() * 1000 + World.player.get_huge_jackpot_add());
+                    won_coins = Mathf.RoundToInt(World.player.get_last_bet_lines() * World.player.get_last_bet() * 1000 + World.player.get_huge_jackpot_add());
                     World.player.set_huge_jackpot_add(0);
                     if (OnInitHugeJackpotEvent != null)
                         OnInitHugeJackpotEvent();
@@ -508,7 +508,7 @@ public class UISlotController : MonoBehaviour
 
         if (jackpot_count >= m_slot.bonusCountToWin)
         {
-            int won_coins = (int)Mathf.RoundToInt(World.player.get_last_bet_lines() * World.player.get_last_bet() * 10000 + World.player.get_huge_jackpot_add());
+            int won_coins = Mathf.RoundToInt(World.player.get_last_bet_lines() * World.player.get_last_bet() * 10000 + World.player.get_huge_jackpot_add());
             World.player.set_huge_jackpot_add(0);
             if (OnInitHugeJackpotEvent != null)
                 OnInitHugeJackpotEvent();
@@ -554,11 +554,10 @@ public class UISlotController : MonoBehaviour
                 }
             }
 			bonus = m_slot.bonusgame;
-            bool auto_m = UISpinButton.AutoMode;
 			// The wheel is not queued here; it opens once the windows close or the spin ends.
 			if (bonus != EGameWindow.wnd_wheel_fortune)
 			{
-                WindowManager.add_window_to_show_list(bonus, new System.Object[] { auto_m,m_slot.freeSpinMin,m_slot.freeSpinMax,m_slot.freeSpinMinMultiple,m_slot.freeSpinMaxMultiple });
+                WindowManager.add_window_to_show_list(bonus, new System.Object[] { UISpinButton.AutoMode,m_slot.freeSpinMin,m_slot.freeSpinMax,m_slot.freeSpinMinMultiple,m_slot.freeSpinMaxMultiple });
 			}
         }
     }

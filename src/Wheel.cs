@@ -140,7 +140,7 @@ public class Wheel : MonoBehaviour
         // 2880 is eight full turns before the aimed offset. The time is one second per 360
         // degrees, e.g. 2867 degrees takes about 7.96 s.
         int totalAngle = 2880 + getAngleWithChance(startAngle);
-        float time = (totalAngle / 360f) * 1f;
+        float time = totalAngle / 360f;
         TweenValue tv = TweenValue.Begin(gameObject, time, startAngle + totalAngle);
         tv.method = UITweener.Method.EaseOut;
         tv.target = transform;
@@ -254,8 +254,7 @@ public class Wheel : MonoBehaviour
         print(angle.ToString());
         // First spin from 9 to BLUE1: 18 - 22 - 9 = -13. The wheel goes 2867 degrees and rests at
         // 2876, which is 356 mod 360 and pays winAmounts[0].
-        int res = (int)angle - 22 - startAngle;
-        return res;
+        return (int)angle - 22 - startAngle;
     }
 
 
@@ -395,7 +394,7 @@ public class Wheel : MonoBehaviour
             // This equals 1 + 10/sqrt(bet). For bet 100 it is 2, rounded 2, times 1000 gives a
             // base prize of 2000. Math.Round rounds halves to even, so 1.5 for bet 400 becomes 2.
             double winNumber = (currentBet + 10* System.Math.Sqrt(currentBet)) * 10/(currentBet*10);
-            winNumber = System.Math.Round(System.Math.Round(System.Math.Round(winNumber) * (currentBet*10)));
+            winNumber = System.Math.Round(System.Math.Round(winNumber) * (currentBet*10));
             // Start-game prizes are 1, 5, 10 or 20 times the base prize, one entry per segment in
             // enum order.
             winAmounts = new int[] { (int)(winNumber * 5), (int)winNumber, (int)(winNumber * 10), (int)winNumber, (int)(winNumber * 5), (int)winNumber, (int)(winNumber * 5), (int)winNumber, (int)(winNumber * 5), (int)winNumber, (int)(winNumber * 5), (int)winNumber, (int)(winNumber * 10), (int)winNumber, (int)(winNumber * 20), (int)winNumber, (int)(winNumber * 5), (int)(winNumber * 10), (int)winNumber, (int)winNumber };
