@@ -23,11 +23,11 @@ public class SlotConfig
         if (resource == null)
             return;
 
-        var JSON = new JSON(resource.text);
+        var json = new JSON(resource.text);
 
-        if (JSON.fields.ContainsKey("barabans"))
+        if (json.fields.ContainsKey("barabans"))
         {
-            var barabans = JSON.ToArray<JSON>("barabans");
+            var barabans = json.ToArray<JSON>("barabans");
             // Reels are replaced wholesale, and a duplicate id throws from Add. Marks and lines,
             // by contrast, keep the first entry for each id and ignore later ones.
             slotModel.barabans_info = new Dictionary<int, BarabanInfo>();
@@ -39,9 +39,9 @@ public class SlotConfig
             }
         }
 
-        if (JSON.fields.ContainsKey("marks"))
+        if (json.fields.ContainsKey("marks"))
         {
-            var marks = JSON.ToArray<JSON>("marks");
+            var marks = json.ToArray<JSON>("marks");
 
             for (var i = 0; i < marks.Length; i++)
             {
@@ -53,9 +53,9 @@ public class SlotConfig
 
         // Entries are constructed against the reels and marks already loaded, so the keys above
         // must come before this point. Any work is done inside the constructor.
-        if (JSON.fields.ContainsKey("jackpot"))
+        if (json.fields.ContainsKey("jackpot"))
         {
-            var jackpots = JSON.ToArray<JSON>("jackpot");
+            var jackpots = json.ToArray<JSON>("jackpot");
             for (var i = 0; i < jackpots.Length; i++)
             {
                 new AddJackpotInfo(jackpots[i], slotModel.barabans_info, slotModel.marks_info);
@@ -64,9 +64,9 @@ public class SlotConfig
 
         // Animations and rations attach only to marks that are already loaded. Entries with
         // unknown ids are dropped.
-        if (JSON.fields.ContainsKey("animations"))
+        if (json.fields.ContainsKey("animations"))
         {
-            var animations = JSON.ToArray<JSON>("animations");
+            var animations = json.ToArray<JSON>("animations");
             for (var i = 0; i < animations.Length; i++)
             {
                 var ainfo = new AnimationInfo(animations[i]);
@@ -77,9 +77,9 @@ public class SlotConfig
             }
         }
 
-        if (JSON.fields.ContainsKey("win_ration"))
+        if (json.fields.ContainsKey("win_ration"))
         {
-            var rations = JSON.ToArray<JSON>("win_ration");
+            var rations = json.ToArray<JSON>("win_ration");
 
             for (var i = 0; i < rations.Length; i++)
             {
@@ -89,9 +89,9 @@ public class SlotConfig
             }   
         }
 
-        if (JSON.fields.ContainsKey("lines"))
+        if (json.fields.ContainsKey("lines"))
         {
-            var lines = JSON.ToArray<JSON>("lines");
+            var lines = json.ToArray<JSON>("lines");
             for (var i = 0; i < lines.Length; i++)
             {
                 var line = new LineInfo(lines[i]);
@@ -100,66 +100,66 @@ public class SlotConfig
             }
         }
 
-        if (JSON.fields.ContainsKey("arrangedcolor"))
-            slotModel.arrangedcolor = JSON.ToArray<int>("arrangedcolor");
+        if (json.fields.ContainsKey("arrangedcolor"))
+            slotModel.arrangedcolor = json.ToArray<int>("arrangedcolor");
 
-        if (JSON.fields.ContainsKey("anycolor1"))
-            slotModel.anycolor1 = JSON.ToInt("anycolor1");
+        if (json.fields.ContainsKey("anycolor1"))
+            slotModel.anycolor1 = json.ToInt("anycolor1");
 
-        if (JSON.fields.ContainsKey("anycolor2"))
-            slotModel.anycolor2 = JSON.ToInt("anycolor2");
+        if (json.fields.ContainsKey("anycolor2"))
+            slotModel.anycolor2 = json.ToInt("anycolor2");
 
-        if (JSON.fields.ContainsKey("anycolor3"))
-            slotModel.anycolor3 = JSON.ToInt("anycolor3");
+        if (json.fields.ContainsKey("anycolor3"))
+            slotModel.anycolor3 = json.ToInt("anycolor3");
 
-        if (JSON.fields.ContainsKey("anybar"))
-            slotModel.anybar = JSON.ToInt("anybar");
+        if (json.fields.ContainsKey("anybar"))
+            slotModel.anybar = json.ToInt("anybar");
 
-        if (JSON.fields.ContainsKey("scatterbonus"))
-            slotModel.scatterbonus = JSON.ToInt("scatterbonus");
+        if (json.fields.ContainsKey("scatterbonus"))
+            slotModel.scatterbonus = json.ToInt("scatterbonus");
 
-        if (JSON.fields.ContainsKey("anyseven"))
-            slotModel.anyseven = JSON.ToInt("anyseven");
+        if (json.fields.ContainsKey("anyseven"))
+            slotModel.anyseven = json.ToInt("anyseven");
 
-        if (JSON.fields.ContainsKey("feedback"))
-            slotModel.feedback = JSON.ToInt("feedback");
+        if (json.fields.ContainsKey("feedback"))
+            slotModel.feedback = json.ToInt("feedback");
 
-        if (JSON.fields.ContainsKey("bigwin"))
-            slotModel.bigwin = JSON.ToInt("bigwin");
+        if (json.fields.ContainsKey("bigwin"))
+            slotModel.bigwin = json.ToInt("bigwin");
 
-        if (JSON.fields.ContainsKey("megawin"))
-            slotModel.megawin = JSON.ToInt("megawin");
+        if (json.fields.ContainsKey("megawin"))
+            slotModel.megawin = json.ToInt("megawin");
 
-        if (JSON.fields.ContainsKey("bonus"))
-            slotModel.bonusgame = (EGameWindow)Enum.Parse(typeof(EGameWindow), JSON.ToString("bonus"), true);
+        if (json.fields.ContainsKey("bonus"))
+            slotModel.bonusgame = (EGameWindow)Enum.Parse(typeof(EGameWindow), json.ToString("bonus"), true);
 
-        if (JSON.fields.ContainsKey("reel1FreeSpin"))
+        if (json.fields.ContainsKey("reel1FreeSpin"))
         {
-            var array = JSON.ToArray<int>("reel1FreeSpin");
+            var array = json.ToArray<int>("reel1FreeSpin");
             // Values are truncated to byte, so anything outside 0 to 255 wraps.
             slotModel.reel1FreeSpin = array.Select(x => (byte)x).ToArray();
         }
 
-        if (JSON.fields.ContainsKey("bonusCountToWin"))
-            slotModel.bonusCountToWin = JSON.ToInt("bonusCountToWin");
+        if (json.fields.ContainsKey("bonusCountToWin"))
+            slotModel.bonusCountToWin = json.ToInt("bonusCountToWin");
 
-        if (JSON.fields.ContainsKey("freeSpinMinMultiple"))
-            slotModel.freeSpinMinMultiple = JSON.ToInt("freeSpinMinMultiple");
+        if (json.fields.ContainsKey("freeSpinMinMultiple"))
+            slotModel.freeSpinMinMultiple = json.ToInt("freeSpinMinMultiple");
 
-        if (JSON.fields.ContainsKey("freeSpinMaxMultiple"))
-            slotModel.freeSpinMaxMultiple = JSON.ToInt("freeSpinMaxMultiple");
+        if (json.fields.ContainsKey("freeSpinMaxMultiple"))
+            slotModel.freeSpinMaxMultiple = json.ToInt("freeSpinMaxMultiple");
 
-        if (JSON.fields.ContainsKey("freeSpinMin"))
-            slotModel.freeSpinMin = JSON.ToInt("freeSpinMin");
+        if (json.fields.ContainsKey("freeSpinMin"))
+            slotModel.freeSpinMin = json.ToInt("freeSpinMin");
 
-        if (JSON.fields.ContainsKey("freeSpinMax"))
-            slotModel.freeSpinMax = JSON.ToInt("freeSpinMax");
+        if (json.fields.ContainsKey("freeSpinMax"))
+            slotModel.freeSpinMax = json.ToInt("freeSpinMax");
 
-        if (JSON.fields.ContainsKey("bonusInLine"))
-            slotModel.bonusInLine = JSON.ToBoolean("bonusInLine");
+        if (json.fields.ContainsKey("bonusInLine"))
+            slotModel.bonusInLine = json.ToBoolean("bonusInLine");
 
-        if (JSON.fields.ContainsKey("jackpotWheel"))
-            Wheel.jackpotWheel = JSON.ToBoolean("jackpotWheel");
+        if (json.fields.ContainsKey("jackpotWheel"))
+            Wheel.jackpotWheel = json.ToBoolean("jackpotWheel");
     }
 }
 public class SlotModel

@@ -124,9 +124,9 @@ public class UISlotController : MonoBehaviour
 
 		bool state_free_spins = m_player.get_free_spins_count() > 0;
 		// Total stake is bet per line times lines, for example 2 x 10 = 20 coins.
-		float win = m_player.get_last_bet() * m_player.get_last_bet_lines();
+		float stake = m_player.get_last_bet() * m_player.get_last_bet_lines();
         // During free spins the stake is not charged, so a low balance does not block the spin.
-        if ((win > m_player.get_monets()) && !state_free_spins)
+        if ((stake > m_player.get_monets()) && !state_free_spins)
 		{
             SetAutoSpinMode(false);
             WindowManager.show_window(EGameWindow.wnd_add_found);
@@ -137,12 +137,12 @@ public class UISlotController : MonoBehaviour
         SoundManager.PlayFX("Spin Button");
         isPlaying = true;
         if (!state_free_spins)
-			m_player.update_monets(-win);
+			m_player.update_monets(-stake);
 
         // Experience and total bets grow by the full stake even on a free spin.
-        m_player.update_experience(win);
+        m_player.update_experience(stake);
         
-        m_player.update_total_bets(win);
+        m_player.update_total_bets(stake);
 		
 		m_slot.Spin(	m_player.get_last_bet(), m_player.get_last_bet_lines(), barabans, 1f);
         // Reels with fewer than 5 sprites get a shorter panel rect while spinning;
@@ -512,7 +512,7 @@ public class UISlotController : MonoBehaviour
             World.player.set_huge_jackpot_add(0);
             if (OnInitHugeJackpotEvent != null)
                 OnInitHugeJackpotEvent();
-                WindowManager.add_window_to_show_list(EGameWindow.wnd_bonus_by_timer, new object[] { won_coins, "JACKPOT", "you have received\na jackpot", "mark_big_wild", false, true });
+            WindowManager.add_window_to_show_list(EGameWindow.wnd_bonus_by_timer, new object[] { won_coins, "JACKPOT", "you have received\na jackpot", "mark_big_wild", false, true });
             // The window shows the full amount, but 400 times the stake is taken off the amount
             // returned. For example 20 x 10000 = 200000 shown, and 200000 - 8000 = 192000
             // returned.

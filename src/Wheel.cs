@@ -117,11 +117,11 @@ public class Wheel : MonoBehaviour
         }
         // Reached only after the current wait ends once isRoundGlow is false. The scale tweens are
         // removed so they cannot fight the restored size.
-        foreach (GameObject l1 in lights)
+        foreach (GameObject light in lights)
         {
-            Destroy(l1.GetComponent<TweenScale>());
-            l1.GetComponent<UIWidget>().MakePixelPerfect();
-            TweenAlpha ta = TweenAlpha.Begin(l1, 0.25f, 0);
+            Destroy(light.GetComponent<TweenScale>());
+            light.GetComponent<UIWidget>().MakePixelPerfect();
+            TweenAlpha ta = TweenAlpha.Begin(light, 0.25f, 0);
             ta.from = 1;
             ta.to = 0;
             ta.method = UITweener.Method.EaseInOut;
@@ -535,11 +535,11 @@ public class Wheel : MonoBehaviour
     {
         // Lights are reset to full alpha but zero scale, so they stay hidden until roundGlow
         // rescales them.
-        foreach (GameObject l1 in lights)
+        foreach (GameObject light in lights)
         {
-            Destroy(l1.GetComponent<TweenAlpha>());
-            l1.GetComponent<UIWidget>().alpha = 1;
-            l1.transform.localScale = new Vector3(0, 0, 1);
+            Destroy(light.GetComponent<TweenAlpha>());
+            light.GetComponent<UIWidget>().alpha = 1;
+            light.transform.localScale = new Vector3(0, 0, 1);
         }
         if (startGame)
         {

@@ -20,7 +20,7 @@ public class Window_BonusByTimer : WindowBase
     public override void OnWindowShow()
     {
         base.OnWindowShow();
-		StartCoroutine(hideD());
+		StartCoroutine(hideDelayed());
     }
 
 	public override void Init(object init_params)
@@ -29,17 +29,17 @@ public class Window_BonusByTimer : WindowBase
 
 		// Layout: [0] int amount, [1] title, [2] text; when more are given, [3] sprite name, [4]
 		// shadow flag and [5] particle flag must all be there.
-		object[] prs = (object[])init_params;
-		bonusAmount = (int)prs[0];
+		object[] parameters = (object[])init_params;
+		bonusAmount = (int)parameters[0];
 
-		labelTitle.text = (string)prs[1];
-		labelText.text = (string)prs[2];
+		labelTitle.text = (string)parameters[1];
+		labelText.text = (string)parameters[2];
 
-		if(prs.Length > 3) 
+		if(parameters.Length > 3) 
 		{
-			spriteName = (string)prs[3];
-			backgound_shadow.gameObject.SetActive((bool)prs[4]);
-			partCam.SetActive((bool)prs[5]);
+			spriteName = (string)parameters[3];
+			backgound_shadow.gameObject.SetActive((bool)parameters[4]);
+			partCam.SetActive((bool)parameters[5]);
 		}
 		sprite.spriteName = spriteName;
     }
@@ -49,7 +49,7 @@ public class Window_BonusByTimer : WindowBase
 		return true;
 	}
 	
-	private IEnumerator hideD()
+	private IEnumerator hideDelayed()
 	{
 		// The count-up lasts 1 second, and the window closes 3 seconds after it is shown.
 		TweenValue.BeginUILabel(labelBonus.gameObject, labelBonus.transform, 1f, 0, bonusAmount, "{0:0}");
