@@ -277,21 +277,18 @@ public class SlotModel
         switch (currentReplace)
         {
             case ReplaceType.Low: {
-                    var markType = currentReplaceMark;
-                    if (replace_info_low.ContainsKey(markType))
-                        replace_info_low[markType].MakeReplace(barabans_info, true);
+                    if (replace_info_low.ContainsKey(currentReplaceMark))
+                        replace_info_low[currentReplaceMark].MakeReplace(barabans_info, true);
                     break;
                 }
             case ReplaceType.Medium: {
-                    var markType = currentReplaceMark;
-                    if (replace_info_medium.ContainsKey(markType))
-                        replace_info_medium[markType].MakeReplace(barabans_info, true);
+                    if (replace_info_medium.ContainsKey(currentReplaceMark))
+                        replace_info_medium[currentReplaceMark].MakeReplace(barabans_info, true);
                     break;
                 }
             case ReplaceType.High: {
-                    var markType = currentReplaceMark;
-                    if (replace_info_high.ContainsKey(markType))
-                        replace_info_high[markType].MakeReplace(barabans_info, true);
+                    if (replace_info_high.ContainsKey(currentReplaceMark))
+                        replace_info_high[currentReplaceMark].MakeReplace(barabans_info, true);
                     break;
                 }
         }
